@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Empty component; it draws no interface.
+/// </summary>
+public class ChartBoostGUIManager : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty listener component; it has no handlers.
+/// </summary>
+public class GameCenterEventListener : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Empty listener component; it has no handlers.
+/// </summary>
+public class StoreKitEventListener : MonoBehaviour
+{
+}
