@@ -51,6 +51,6 @@ public class ExitPopManager : MonoBehaviour {
 		print("Quit");
 	}
 	public void BackToGame(){
-		Invoke("SetSplashScreen",0.3f);
+		Invoke("DisableTransBG",0.3f);
 	}
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoadingScreen {
+
+	public static void LoadLevel(string levelName)
+	{
+		Application.LoadLevel(levelName);
+	}
+}
