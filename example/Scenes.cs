@@ -58,6 +58,7 @@ public static class Scenes
 	{
 		MenuManager menu = MainCamera().gameObject.AddComponent<MenuManager>();
 		GameObject wait = Box("BGWait", menu, 0, 0, 1, 20);
+		wait.AddComponent<ClickEffect>();
 		wait.SetActive(false);
 		Make("Shop").AddComponent<_ShopScreen>().WaitScreen = wait;
 		GameObject mainMenu = Make("MainMenuScreen");
