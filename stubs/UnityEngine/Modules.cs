@@ -222,11 +222,11 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 	}
 
-	/// <summary>Clips are added by name. No clip has a length here, so a queued clip waits for the next CrossFade.</summary>
+	/// <summary>Clips are added by name. No clip has a length here, so a queued clip never follows.</summary>
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		string playing, queued;
+		string playing;
 
 		public void AddClip(string name) { states[name] = new AnimationState { name = name }; }
 
@@ -236,9 +236,9 @@ namespace UnityEngine
 		public void CrossFade(string animation)
 		{
 			if (this[animation] == null) Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!");
-			else { playing = animation; queued = null; }
+			else playing = animation;
 		}
-		public void CrossFadeQueued(string animation) { queued = animation; }
+		public void CrossFadeQueued(string animation) { }
 		public bool IsPlaying(string name) { return playing == name; }
 
 		internal override Component CopyTo(GameObject owner)

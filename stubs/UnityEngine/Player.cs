@@ -122,6 +122,7 @@ namespace UnityEngine
 				if (routines.Contains(r) && r.frame < Time.frameCount && r.resume <= Time.now + 1e-6) Resume(r);
 			foreach (MonoBehaviour m in live)
 				if (Live(m)) Send(m, "OnGUI");
+			GUI.typed = null;
 			if (EditorMode)
 				foreach (MonoBehaviour m in Scripts()) Send(m, "OnDrawGizmos");
 			Input.EndFrame();
