@@ -45,12 +45,13 @@ public static class Scenes
 	/// <summary>A menu screen 100 units right of the one before, its buttons in rows of four, and its MenuManager entry.</summary>
 	static T Screen<T>(MenuManager menu, MenuManager.ScreenType type, params string[] buttons) where T : MonoBehaviour
 	{
-		float x = Array.IndexOf(menu.listOfMenu, null) * 100;
+		int slot = Array.IndexOf(menu.listOfMenu, null);
+		float x = slot * 100;
 		GameObject screen = Make(type.ToString(), null, x, 0, 0, type == MenuManager.ScreenType.MainScreen);
 		for (int i = 0; i < buttons.Length; i++)
 			Box(buttons[i], screen.transform, -4.5f + i % 4 * 3, 3 - i / 4 * 2).AddComponent<ClickEffect>();
 		T script = screen.AddComponent<T>();
-		menu.listOfMenu[Array.IndexOf(menu.listOfMenu, null)] = new ListOfMenu { screenType = type, attachedScript = script, CameraPosition = new Vector3(x, 0, -10) };
+		menu.listOfMenu[slot] = new ListOfMenu { screenType = type, attachedScript = script, CameraPosition = new Vector3(x, 0, -10) };
 		return script;
 	}
 
