@@ -1,6 +1,6 @@
 // The start: the host's part of the Unity player and no more. It builds scene 0, runs frames and
 // reads commands from standard input, one a line; after each it prints the loaded level, the active
-// colliders and the texts of the active TextMeshes.
+// colliders, the texts of the active TextMeshes and the texts the GUI text fields drew.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -76,11 +76,11 @@ public static class Host
 		Console.WriteLine(name + " is in no camera's view");
 	}
 
-	/// <summary>A message by name to the object of that name, active or not, as a native plugin sends one.</summary>
+	/// <summary>A message by name to the object of that name, active or not, as a native plugin sends one; "\n" in its argument becomes a newline.</summary>
 	static void Send(string[] words)
 	{
 		GameObject target = words.Length > 2 ? Player.Objects.FirstOrDefault(o => o.name == words[1]) : null;
-		if (target) target.SendMessage(words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
+		if (target) target.SendMessage(words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)).Replace("\\n", "\n") : null);
 		else Console.WriteLine("No object is named " + (words.Length > 1 ? words[1] : ""));
 	}
 
@@ -90,5 +90,6 @@ public static class Host
 		Console.WriteLine("level: " + Application.loadedLevel + " " + Application.loadedLevelName);
 		Console.WriteLine("colliders: " + string.Join(", ", active.Where(o => o.GetComponent<BoxCollider>()).Select(o => o.name)));
 		Console.WriteLine("texts: " + string.Join(" | ", active.Select(o => o.GetComponent<TextMesh>()).Where(t => t).Select(t => t.text.Replace("\n", " "))));
+		Console.WriteLine("fields: " + string.Join(" | ", Player.Fields));
 	}
 }

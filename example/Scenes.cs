@@ -62,7 +62,8 @@ public static class Scenes
 		wait.AddComponent<ClickEffect>();
 		wait.SetActive(false);
 		Make("Shop").AddComponent<_ShopScreen>().WaitScreen = wait;
-		GameObject mainMenu = Make("MainMenuScreen");
+		// Named as the ring screen's peer message addresses it.
+		GameObject mainMenu = Make("MainGameScene");
 		mainMenu.AddComponent<MainMenuScreen>();
 		PromotionManager promotion = mainMenu.AddComponent<PromotionManager>();
 		_CommonSoundOnOff sound = Make("SoundButtons").AddComponent<_CommonSoundOnOff>();

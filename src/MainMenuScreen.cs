@@ -61,8 +61,23 @@ public class MainMenuScreen : MonoBehaviour {
 		MenuManager.Instance.SetScreen(MenuManager.ScreenType.PlayerSelection);
 	}
 
+	/// <summary>
+	/// Sends the player's data to every peer, addressed to this object's name, so the peer's
+	/// menu object must carry the same name.
+	/// </summary>
 	public void SendPlayerData()
 	{
+		GameCenterMultiplayerBinding.sendMessageToAllPeers(gameObject.name, "ReceivePlayerData", currentPlayerData.ToStringFormat(), true);
+	}
+	public void ReceivePlayerData(string data)
+	{
+		opponentPlayerData = new PlayerData(data);
+		_PlayerSelection.Instance.UpdateOpponent();
+	}
+	public void LoadGameRemote(string ring)
+	{
+		RingTextureIndex = int.Parse(ring);
+		LoadingScreen.LoadLevel("MainGameScene");
 	}
 
 }

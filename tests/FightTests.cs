@@ -89,7 +89,7 @@ public class FightTests : GameTest
 		ToFight();
 		Assert.DoesNotContain(Player.Objects, o => o.name == "OpponentHasPausedTheGame");
 		Start();
-		Run("send MainMenuScreen playerConnected P2", "send RingSelection Action_SceneNext", "tap Pause", "pause", "resume");
+		Run("send MainGameScene playerConnected P2", "send RingSelection Action_SceneNext", "tap Pause", "pause", "resume");
 		Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("GameCenter: OpponentHasPausedTheGame.AquirePause() to"));
 		Assert.False(Shown("Replay"));
 		Run("tap Back");

@@ -155,19 +155,22 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void GameCenterConnectGivesMultiplayerSelection()
+	public void GameCenterPeersExchangePlayerDataAndStartTheFightTogether()
 	{
 		Start();
-		Run("send MainMenuScreen playerConnected P2");
+		Run("send MainGameScene playerConnected P2");
 		Assert.True(MainMenuScreen.isMultiplayer);
 		Assert.True(Shown("MainReady") && !Shown("Next"));
 		Assert.Equal("Not Ready", Get<TextMesh>("OpponentStatus").text);
 		Run("type Bobby", "tap MainReady");
-		Assert.Equal("Bobby", MainMenuScreen.currentPlayerData.Name);
-		MainMenuScreen.opponentPlayerData.Set(false, "Peer", 3, "P2");
-		Run("send PlayerSelection UpdateOpponent");
+		Assert.Contains(@"GameCenter: MainGameScene.ReceivePlayerData(1\nBobby\n0\n) to all peers", log.ToString());
+		Run(@"send MainGameScene ReceivePlayerData 0\nAnna\n3\nP2");
 		Assert.Equal("Ready!!", Get<TextMesh>("OpponentStatus").text);
-		Assert.Equal("Peer", _PlayerSelection.Instance.oppPlayerName);
+		Assert.Equal("Anna", _PlayerSelection.Instance.oppPlayerName);
+		Run("send MainGameScene LoadGameRemote 3", "tap Pause");
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.Equal(3, MainMenuScreen.RingTextureIndex);
+		Assert.Contains("AquirePause() to P2", log.ToString());
 	}
 
 	[Fact]

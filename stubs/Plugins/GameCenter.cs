@@ -1,6 +1,7 @@
 // Stand-in for the Game Center multiplayer plugin (a native iOS service, and Prime31's base class).
-// There is no peer here: each call is logged as one line. A peer's message arrives the way the
-// service delivers it, a message by name to a named object (the host's `send`).
+// There is no peer here: each call is logged as one line (a newline in the player data as `\n`).
+// A peer's message arrives the way the service delivers it, a message by name to a named object
+// (the host's `send`).
 using UnityEngine;
 
 public static class GameCenterMultiplayerBinding
@@ -17,7 +18,7 @@ public static class GameCenterMultiplayerBinding
 
 	public static void sendMessageToAllPeers(string gameObject, string method, string param, bool reliably)
 	{
-		Debug.Log("GameCenter: " + gameObject + "." + method + "(" + param + ") to all peers");
+		Debug.Log("GameCenter: " + gameObject + "." + method + "(" + (param ?? "").Replace("\n", "\\n") + ") to all peers");
 	}
 }
 

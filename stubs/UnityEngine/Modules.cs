@@ -370,6 +370,7 @@ namespace UnityEngine
 		static readonly GUISkin builtIn = new GUISkin();
 		static GUISkin current = builtIn;
 		internal static string typed;
+		internal static readonly List<string> drawn = new List<string>();
 
 		/// <summary>Null sets the built-in skin back, as in Unity.</summary>
 		public static GUISkin skin { get { return current; } set { current = value ?? builtIn; } }
@@ -379,6 +380,7 @@ namespace UnityEngine
 		{
 			string result = typed ?? text;
 			typed = null;
+			drawn.Add(result);
 			return result;
 		}
 	}

@@ -24,6 +24,8 @@ namespace UnityEngine
 
 		/// <summary>Every live object, active or not, in the order made.</summary>
 		public static IEnumerable<GameObject> Objects { get { return objects; } }
+		/// <summary>The texts the GUI text fields drew in the last frame, in the order drawn.</summary>
+		public static IEnumerable<string> Fields { get { return GUI.drawn; } }
 		static int pendingLevel = -1;
 		static GameObject mouseTarget;
 
@@ -46,6 +48,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			pendingLevel = -1;
+			GUI.drawn.Clear();
 			QuitRequested = EditorMode = false;
 		}
 
@@ -120,6 +123,7 @@ namespace UnityEngine
 				if (invokes.Remove(p) && !p.owner.destroyed) Run(p.owner, p.method);
 			foreach (Routine r in routines.ToList())
 				if (routines.Contains(r) && r.frame < Time.frameCount && r.resume <= Time.now + 1e-6) Resume(r);
+			GUI.drawn.Clear();
 			foreach (MonoBehaviour m in live)
 				if (Live(m)) Send(m, "OnGUI");
 			GUI.typed = null;
