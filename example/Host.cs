@@ -53,7 +53,7 @@ public static class Host
 		Report();
 	}
 
-	static IEnumerable<GameObject> Active() { return Player.Objects.Where(o => o.activeInHierarchy).ToList(); }
+	static List<GameObject> Active() { return Player.Objects.Where(o => o.activeInHierarchy).ToList(); }
 
 	/// <summary>Presses over the named active collider, at its point on the screen of the camera that has it in view.</summary>
 	static void Tap(string name)
@@ -64,7 +64,7 @@ public static class Host
 			Console.WriteLine("No active collider is named " + name);
 			return;
 		}
-		foreach (Camera camera in Active().Select(o => o.GetComponent<Camera>()).Where(c => c && c.enabled).OrderByDescending(c => c.depth))
+		foreach (Camera camera in Player.Cameras().OrderByDescending(c => c.depth))
 		{
 			Vector3 point = camera.WorldToScreenPoint(box.transform.position);
 			if (point.z > 0 && point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height)
@@ -86,7 +86,7 @@ public static class Host
 
 	static void Report()
 	{
-		List<GameObject> active = Active().ToList();
+		List<GameObject> active = Active();
 		Console.WriteLine("level: " + Application.loadedLevel + " " + Application.loadedLevelName);
 		Console.WriteLine("colliders: " + string.Join(", ", active.Where(o => o.GetComponent<BoxCollider>()).Select(o => o.name)));
 		Console.WriteLine("texts: " + string.Join(" | ", active.Select(o => o.GetComponent<TextMesh>()).Where(t => t).Select(t => t.text.Replace("\n", " "))));

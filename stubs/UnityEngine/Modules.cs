@@ -98,7 +98,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit { distance = float.PositiveInfinity };
-			foreach (BoxCollider box in Player.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider>()).Where(b => b.enabled))
+			foreach (BoxCollider box in Player.Active<BoxCollider>().Where(b => b.enabled))
 			{
 				Vector3 scale = box.transform.lossyScale, c = box.transform.position + Vector3.Scale(scale, box.center);
 				Vector3 h = Vector3.Scale(scale, box.size) * 0.5f;

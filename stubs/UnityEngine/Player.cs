@@ -135,15 +135,16 @@ namespace UnityEngine
 
 		static bool Live(MonoBehaviour m) { return !m.destroyed && m.enabled && m.gameObject.activeInHierarchy; }
 
-		static List<MonoBehaviour> Scripts()
+		/// <summary>The components of that type on the active objects.</summary>
+		internal static List<T> Active<T>()
 		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 		}
 
-		internal static IEnumerable<Camera> Cameras()
-		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Camera>()).Where(c => c.enabled);
-		}
+		static List<MonoBehaviour> Scripts() { return Active<MonoBehaviour>(); }
+
+		/// <summary>The enabled cameras on active objects.</summary>
+		public static IEnumerable<Camera> Cameras() { return Active<Camera>().Where(c => c.enabled); }
 
 		/// <summary>On the frames the button goes down and up, casts through each camera, front first.</summary>
 		static void MouseEvents()
