@@ -42,12 +42,13 @@ public static class Scenes
 		return go.AddComponent<Camera>();
 	}
 
-	/// <summary>A menu screen 100 units right of the one before, its buttons in rows of four, and its MenuManager entry.</summary>
+	/// <summary>A menu screen 100 units right of the one before, its buttons in rows of four, and its MenuManager entry.
+	/// Every screen starts active, so its Awake and OnEnable run at load; MenuManager.Start then hides all but the main one.</summary>
 	static T Screen<T>(MenuManager menu, MenuManager.ScreenType type, params string[] buttons) where T : MonoBehaviour
 	{
 		int slot = Array.IndexOf(menu.listOfMenu, null);
 		float x = slot * 100;
-		GameObject screen = Make(type.ToString(), null, x, 0, 0, type == MenuManager.ScreenType.MainScreen);
+		GameObject screen = Make(type.ToString(), null, x);
 		for (int i = 0; i < buttons.Length; i++)
 			Box(buttons[i], screen.transform, -4.5f + i % 4 * 3, 3 - i / 4 * 2).AddComponent<ClickEffect>();
 		T script = screen.AddComponent<T>();

@@ -158,6 +158,7 @@ public class MenuTests : GameTest
 	public void GameCenterPeersExchangePlayerDataAndStartTheFightTogether()
 	{
 		Start();
+		int connect = log.ToString().Length;
 		Run("send MainGameScene playerConnected P2");
 		Assert.True(MainMenuScreen.isMultiplayer);
 		Assert.True(Shown("MainReady") && !Shown("Next"));
@@ -167,7 +168,9 @@ public class MenuTests : GameTest
 		Run(@"send MainGameScene ReceivePlayerData 0\nAnna\n3\nP2");
 		Assert.Equal("Ready!!", Get<TextMesh>("OpponentStatus").text);
 		Assert.Equal("Anna", _PlayerSelection.Instance.oppPlayerName);
-		Run("send MainGameScene LoadGameRemote 3", "tap Pause");
+		Run("send MainGameScene LoadGameRemote 3");
+		Assert.DoesNotContain("disconnect from match", log.ToString().Substring(connect));
+		Run("tap Pause");
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(3, MainMenuScreen.RingTextureIndex);
 		Assert.Contains("AquirePause() to P2", log.ToString());
