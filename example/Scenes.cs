@@ -122,9 +122,10 @@ public static class Scenes
 		GameObject root = Make("PRIDALINMultiLanguageMenu");
 		Make("MultiLanguageMenuCamera", root.transform, 0, 0, -10).AddComponent<Camera>().depth = 1;
 		Make("BG", root.transform, 0, 0, 1);
-		Make("_Frame", Make("Btns", Make("Content", root.transform).transform).transform);
+		GameObject buttons = Make("Btns", Make("Content", root.transform).transform);
+		Make("_Frame", buttons.transform);
 		PRIDALINMultiLanguageMenu menu = root.AddComponent<PRIDALINMultiLanguageMenu>();
-		menu.LanguageBtns = new Transform[0];
+		menu.LanguageBtns = new[] { Box("Language_L_English", buttons.transform, -1, 0).transform, Box("Language_L_Deutsch", buttons.transform, 1, 0).transform };
 		menu.LandscapeClose = Box("Language_CloseBtn", root.transform, 4, 3);
 		menu.PortraitClose = Box("Language_CloseBtn", root.transform, 2, 4);
 	}

@@ -128,6 +128,8 @@ public class HeathManager
 
     public void BlockAndLoseEnergy() {
         this.Energy -= 4;
+        if (this.Energy <= 0)
+            this.Energy = 0.1f;
     }
 
     public void EvaluateEnergyIncrement()

@@ -43,6 +43,9 @@ public class PRIDALINMultiLanguageMenu : MonoBehaviour {
         Frame = Content.FindChild("Btns").FindChild("_Frame");
         #region Moving Language -> Enum
         LanguageBtnsSortedByEnum = new Transform[50];
+        // A button's place in LanguageBtns is its language's ID.
+        for (int c = 0; c < LanguageBtns.Length; c++)
+            LanguageBtnsSortedByEnum[c] = LanguageBtns[c];
         #endregion
 
         // Orientation is decided once, from the screen size at start. A square screen counts as
@@ -118,8 +121,21 @@ public class PRIDALINMultiLanguageMenu : MonoBehaviour {
         Content.localScale = Vector3.zero;
 
         gameObject.SetActive(true);
+        StartCoroutine(ShowActual(TargetPos, TargetScale));
 
         Invoke("SetLanguage", 1f);
+    }
+    IEnumerator ShowActual(Vector3 TargetPos, Vector3 TargetScale)
+    {
+        // Rises and grows to its rest layout over 0.5 s.
+        for (float t = 0; t < 1; t += Time.deltaTime / 0.5f)
+        {
+            BlackBG.localPosition = TargetPos - (Vector3.up * 20 * (1 - t));
+            Content.localScale = TargetScale * t;
+            yield return null;
+        }
+        BlackBG.localPosition = TargetPos;
+        Content.localScale = TargetScale;
     }
 
     public void ProcessInput(Transform _transform)

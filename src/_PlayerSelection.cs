@@ -185,8 +185,7 @@ public class _PlayerSelection : MonoBehaviour {
 		}
 
 		MenuManager.Instance.SetScreen(MenuManager.ScreenType.RingSelection);
-		// Without the all-characters purchase, the player is forced back to character 0 and the
-		// typed name is not copied.
+		// Without the all-characters purchase, the player is forced back to character 0.
 		if(!Constants.isAllCharacter)
 		{
 			MainPlayerIndex = 0;
@@ -196,8 +195,8 @@ public class _PlayerSelection : MonoBehaviour {
 		else
 		{
 			MainMenuScreen.currentPlayerData.characterIndex = MainPlayerIndex;
-			MainMenuScreen.currentPlayerData.Name = mainPlayerName;
 		}
+		MainMenuScreen.currentPlayerData.Name = mainPlayerName;
 		PlayerPrefs.SetString ("mainPlayerName", mainPlayerName);
 		PlayerPrefs.Save();
 		if(MainMenuScreen.isMultiplayer == false)
@@ -382,7 +381,7 @@ public class _PlayerSelection : MonoBehaviour {
 			MainMenuScreen.currentPlayerData.characterIndex = MainPlayerIndex;
 
 		}
-		// The name is copied here even without the purchase, unlike Action_Next.
+		// The name is copied here even without the purchase, as in Action_Next.
 		MainMenuScreen.currentPlayerData.Name = mainPlayerName;
 		PlayerPrefs.SetString ("mainPlayerName", mainPlayerName);
 		PlayerPrefs.Save ();

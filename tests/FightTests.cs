@@ -19,6 +19,10 @@ public class FightTests : GameTest
 	{
 		ToFight();
 		HeathManager player = Fighter("Player"), opponent = Fighter("Opponent");
+		player.Energy = 2;
+		player.BlockAndLoseEnergy();
+		Run("wait 1");
+		Assert.InRange(player.Energy, 15f, 18f);
 		player.Energy = 19.8f;
 		Punches(1);
 		Assert.Equal(100, opponent.Health);
@@ -49,7 +53,7 @@ public class FightTests : GameTest
 		Assert.InRange(PlayerPrefs.GetInt("Score"), Mathf.RoundToInt(1000 / Mathf.Log(after)), Mathf.RoundToInt(1000 / Mathf.Log(before)));
 		Assert.False(Shown("GameOverScreen"));
 		Run("wait 12", "pause", "resume");
-		Assert.Equal("Dan Brook wins!", Get<TextMesh>("Winner").text);
+		Assert.Equal("Player890 wins!", Get<TextMesh>("Winner").text);
 		Assert.False(Shown("PauseScreen"));
 	}
 

@@ -95,7 +95,7 @@ public class MenuTests : GameTest
 		Run("tap Next");
 		Assert.True(Shown("RingSelection"));
 		Assert.Equal(0, MainMenuScreen.currentPlayerData.characterIndex);
-		Assert.Equal("Dan Brook", MainMenuScreen.currentPlayerData.Name);
+		Assert.Equal("Bobby", MainMenuScreen.currentPlayerData.Name);
 		Assert.Same(opponent, Model(1, MainMenuScreen.opponentPlayerData.characterIndex));
 		Assert.Contains("mainPlayerName=Bobby", File.ReadAllText(prefs));
 		Run("key Escape", "tap Back");
@@ -183,6 +183,11 @@ public class MenuTests : GameTest
 		Run("send PRIDALINMultiLanguageMenu Show");
 		Assert.True(Shown("PRIDALINMultiLanguageMenu"));
 		Assert.False(InputX.Enabled || PRIDALINPromotionV2.Instance.IsPromotionalInputDisabled);
+		Run("wait 0.5", "tap Language_L_English$0");
+		Assert.DoesNotContain("No active collider", log.ToString());
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.Equal(Vector3.one, Obj("Content").transform.localScale);
+		Assert.Equal(new Vector3(0, 0, 1), Obj("BG").transform.localPosition);
 		Run("tap Help", "tap Language_CloseBtn", "wait 1");
 		Assert.True(Shown("PRIDALINMultiLanguageMenu") && Shown("MainScreen"));
 		Run("wait 0.2");
