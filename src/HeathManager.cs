@@ -38,7 +38,7 @@ public class HeathManager
 
             // Score shrinks as elapsed time grows: 1000/ln(t), so t=10 gives 434 and t=100 gives
             // 217. A time of 1 or less makes the log zero or negative.
-            int score = Mathf.RoundToInt(1000f / Mathf.Log((float)GameTimeController.instance.GetTime()));
+            int score = Mathf.RoundToInt(1000f / Mathf.Log(GameTimeController.instance.GetTime()));
 
             currentTotalGameScore += score;
             PlayerPrefs.SetInt("Score", currentTotalGameScore);
