@@ -19,41 +19,38 @@ public class AllocateCouplets : MonoBehaviour {
 	void OnDrawGizmos(){
 		if(Do){
 			Do = false;
-			System.Collections.Generic.List<Transform> L = new System.Collections.Generic.List<Transform>();
+			System.Collections.Generic.List<Transform> children = new System.Collections.Generic.List<Transform>();
 			foreach(Transform eachChild in transform){
 				if(eachChild.name !="Group"){
-					L.Add(eachChild);
+					children.Add(eachChild);
 				}
 			}
-			allChilds = L.ToArray();
+			allChilds = children.ToArray();
 			for(var i=0;i<allChilds.Length;i++){
 
-				Couplet Cc = allChilds[i].GetComponent<Couplet>();
+				Couplet couplet = allChilds[i].GetComponent<Couplet>();
 
 				// Every child needs a Couplet, and there must be at least two children, because
 				// the first reads index 1. Each child after the first gets a new CharacterJoint
 				// tied to the previous child's rigidbody on every run.
 				if (i == 0)
                  {
-                     Cc.High = null;									
-                     Cc.Low =  allChilds[i+1] ;
-					GameObject Csjn= allChilds[i].gameObject;
+                     couplet.High = null;									
+                     couplet.Low =  allChilds[i+1] ;
                  }
                  else if (i == allChilds.Length -1)
                  {
-                     Cc.High =allChilds[i-1];
-                     Cc.Low =null;
-					GameObject Csjn= allChilds[i].gameObject;
-					CharacterJoint Cj = Csjn.AddComponent<CharacterJoint>();
-					Cj.connectedBody = allChilds[i-1].rigidbody;
+                     couplet.High =allChilds[i-1];
+                     couplet.Low =null;
+					CharacterJoint joint = allChilds[i].gameObject.AddComponent<CharacterJoint>();
+					joint.connectedBody = allChilds[i-1].rigidbody;
                  }
                  else 
                  {
-                     Cc.High =allChilds[i-1];											
-                     Cc.Low =  allChilds[i+1] ;
-					GameObject Csjn= allChilds[i].gameObject;
-					CharacterJoint Cj = Csjn.AddComponent<CharacterJoint>();
-					Cj.connectedBody = allChilds[i-1].rigidbody;
+                     couplet.High =allChilds[i-1];											
+                     couplet.Low =  allChilds[i+1] ;
+					CharacterJoint joint = allChilds[i].gameObject.AddComponent<CharacterJoint>();
+					joint.connectedBody = allChilds[i-1].rigidbody;
                  }
 		
 				
